@@ -402,7 +402,8 @@ namespace OntoLog.Struct
                             ok = true;
                             break;
                         }
-
+                    if (ok == false)
+                        break;
                 }
             }
                
