@@ -243,7 +243,7 @@ namespace OntoLog.Struct
             XmlNode root=xDoc.SelectSingleNode("/").LastChild;
 
             XmlAttributeCollection xmlAttr;
-            int i = 0, iUnion=0, iIntersect=0, iDis=0;
+            int i = 0, iUnion=0, iIntersect=0;
             string strID;
             string strLabel = "", strComment = "";
             
@@ -269,7 +269,7 @@ namespace OntoLog.Struct
             {
                 if (node.Name == "class")
                 {
-                    iDis = 0; iUnion = 0; iIntersect = 0;
+                    iUnion = 0; iIntersect = 0;
                     OntoClass oc = getOntoClass(node.Attributes["id"].Value);
                     if (oc != null)
                     {
@@ -300,14 +300,13 @@ namespace OntoLog.Struct
                                             OntoClass oc2=getOntoClass(node3.Attributes["id"].Value);
                                             if (oc2 != null)
                                             {
-                                                oc.disjointWith[iDis++] = oc2;
+                                                addDisjointClass(oc2, oc);
                                                 addDisjointClass(oc, oc2);
                                             }
                                             else
                                                 return false;
                                         }
                                     }
-                                    oc.iNrDisjoint = iDis;
                                     break;
 
                                 case "unionOf":

@@ -11,7 +11,7 @@ namespace OntoLog.Tests
             "<ontology>" +
             "<class id=\"Person\"><label>Person</label></class>" +
             "<class id=\"Man\"><subClassOf><class id=\"Person\"/></subClassOf><disjointWith><class id=\"Woman\"/></disjointWith></class>" +
-            "<class id=\"Woman\"><subClassOf><class id=\"Person\"/></subClassOf><complementOf><class id=\"Man\"/></complementOf></class>" +
+            "<class id=\"Woman\"><subClassOf><class id=\"Person\"/></subClassOf><complementOf><class id=\"Man\"/></complementOf><disjointWith><class id=\"Parent\"/></disjointWith></class>" +
             "<class id=\"Parent\"><subClassOf><class id=\"Person\"/></subClassOf>" +
             "<subClassOf><restriction><onProperty><property id=\"hasChild\"/></onProperty><minCardinality>1</minCardinality></restriction></subClassOf></class>" +
             "<property id=\"hasChild\"><domain><class id=\"Person\"/></domain><range><class id=\"Person\"/></range></property>" +
@@ -59,6 +59,7 @@ namespace OntoLog.Tests
             Assert.Same(classList[0], classList[1].subClassOf);
             Assert.Same(classList[2], classList[1].disjointWith[0]);
             Assert.Same(classList[1], classList[2].disjointWith[0]);
+            Assert.Equal(2, classList[2].iNrDisjoint);
             Assert.Same(classList[1], classList[2].complementOf);
             Assert.Same(classList[2], classList[1].complementOf);
             Assert.Equal(1, classList[3].iNrSRestrict);
