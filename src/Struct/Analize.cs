@@ -433,7 +433,7 @@ namespace OntoLog.Struct
                         iNrMR = 0; iNrR = 0;
                         foreach (XmlNode node2 in node.ChildNodes)
                         {
-                                if (((node2.Name == "subClassOf") && (node2.FirstChild.Name == "restriction")) || (node2.FirstChild.Name == "intersectionOf") || (node2.FirstChild.Name == "unionOf"))
+                                if ((node2.Name == "subClassOf") && ((node2.FirstChild.Name == "restriction") || (node2.FirstChild.Name == "intersectionOf") || (node2.FirstChild.Name == "unionOf")))
                                 {
                                     XmlNode child = node2.FirstChild;
                                     switch (child.Name)

@@ -9,7 +9,7 @@ namespace OntoLog.Tests
     {
         const string strFamily =
             "<ontology>" +
-            "<class id=\"Person\"><label>Person</label></class>" +
+            "<class id=\"Person\"><label>Person</label><comment/></class>" +
             "<class id=\"Man\"><subClassOf><class id=\"Person\"/></subClassOf><disjointWith><class id=\"Woman\"/></disjointWith></class>" +
             "<class id=\"Woman\"><subClassOf><class id=\"Person\"/></subClassOf><complementOf><class id=\"Man\"/></complementOf><disjointWith><class id=\"Parent\"/></disjointWith></class>" +
             "<class id=\"Parent\"><subClassOf><class id=\"Person\"/></subClassOf>" +
