@@ -87,6 +87,7 @@ namespace OntoLog.Struct
             xDoc.XmlResolver = null;
             xDoc.Load(strFilename);
             XmlNode root = xDoc.SelectSingleNode("/").LastChild;
+            propertyList = new OntoProperty[root.ChildNodes.Count];
             
             foreach (XmlNode node in root.ChildNodes)
             {
@@ -241,6 +242,7 @@ namespace OntoLog.Struct
             xDoc.XmlResolver = null;
             xDoc.Load(strFilename);
             XmlNode root=xDoc.SelectSingleNode("/").LastChild;
+            classList = new OntoClass[root.ChildNodes.Count];
 
             XmlAttributeCollection xmlAttr;
             int i = 0, iUnion=0, iIntersect=0;

@@ -68,6 +68,18 @@ namespace OntoLog.Tests
         }
 
         [Fact]
+        public void ReadsMoreClassesAndPropertiesThanTheFirstListsHeld()
+        {
+            Analize an;
+            string strXml = "<ontology>";
+            for (int i = 0; i < 51; i++)
+                strXml += "<class id=\"C" + i + "\"/><property id=\"p" + i + "\"/>";
+            Assert.True(Check(strXml + "</ontology>", out an));
+            Assert.Equal(51, an.getOntoClassNr());
+            Assert.Equal(51, an.getOntoPropertyNr());
+        }
+
+        [Fact]
         public void ReadsTheProperties()
         {
             Analize an;
