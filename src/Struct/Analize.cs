@@ -420,7 +420,7 @@ namespace OntoLog.Struct
             xDoc.XmlResolver = null;
             xDoc.Load(strFilename);
             XmlNode root = xDoc.SelectSingleNode("/").LastChild;
-            int iNrR = 0, iNrMR = 0, i,j;
+            int iNrR = 0, iNrMR = 0, i;
             OntoClass o;
             OntoSRestriction sc;
             OntoMRestriction mc;
