@@ -225,13 +225,13 @@ namespace OntoLog.Struct
 
         private void addDisjointClass(OntoClass c1, OntoClass toC2)
         {
-            int above = 1;
+            int absent = 1;
             if ((c1 != null) && (toC2 != null))
             {
                 for (int j = 0; j < toC2.iNrDisjoint; j++)
                     if (toC2.disjointWith[j].Equals(c1))
-                        above = 0;
-                if (above == 1)
+                        absent = 0;
+                if (absent == 1)
                     toC2.disjointWith[toC2.iNrDisjoint++] = c1;
             }
             
